@@ -100,7 +100,15 @@ namespace Chris.Beckett.MenuImageLib
 			Color clrText = !bEnabled ? SystemColors.GrayText : (bSelected ? SystemColors.HighlightText : SystemColors.MenuText);
 			RectangleF rcText = new RectangleF(rcItem.Left + ImageWidth + 2 * Margin, rcItem.Top, rcItem.Width - ImageWidth - 2 * Margin, rcItem.Height);
 			using (Brush oBrush = new SolidBrush(clrText))
+			{
 				g.DrawString(mnuItem.Text, SystemInformation.MenuFont, oBrush, rcText, GetStringFormat());
+				// A submenu's arrow
+				if (mnuItem.IsParent)
+				{
+					int x = rcItem.Right - 2 * Margin, y = rcItem.Top + rcItem.Height / 2;
+					g.FillPolygon(oBrush, new Point[] { new Point(x - Margin, y - Margin), new Point(x, y), new Point(x - Margin, y + Margin) });
+				}
+			}
 		}
 	}
 }

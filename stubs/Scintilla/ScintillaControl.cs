@@ -180,6 +180,16 @@ namespace Scintilla
 			Select(iSelectionStart, iSelectionLength);
 		}
 
+		/// <summary>
+		/// Text set before the control was shown is coloured again once it is.
+		/// </summary>
+		protected override void OnHandleCreated(EventArgs e)
+		{
+			base.OnHandleCreated(e);
+			if (bColouring)
+				Colourise(0, -1);
+		}
+
 		protected override void OnKeyPress(KeyPressEventArgs e)
 		{
 			base.OnKeyPress(e);
