@@ -561,6 +561,7 @@ namespace Whiz
 			this.TBar.ShowToolTips = true;
 			this.TBar.Size = new System.Drawing.Size(448, 28);
 			this.TBar.TabIndex = 1;
+			this.TBar.ButtonClick += new System.Windows.Forms.ToolBarButtonClickEventHandler(this.TBar_ButtonClick);
 			// 
 			// UpdateAToB
 			// 
@@ -877,6 +878,14 @@ namespace Whiz
 			UpdateBtoA();
 		}
 
+		private void TBar_ButtonClick(object sender, System.Windows.Forms.ToolBarButtonClickEventArgs e)
+		{
+			if (e.Button == UpdateAToB)
+				UpdateAtoB();
+			else if (e.Button == UpdateBToA)
+				UpdateBtoA();
+		}
+
 		private void mnuActionScriptCreateA_Click(object sender, System.EventArgs e)
 		{
 			WriteScriptForObjectCreation(true);
@@ -1051,9 +1060,13 @@ namespace Whiz
 		private void FillDatabaseInformation()
 		{
 			// The progress dialog runs modally on its own thread while this thread fills the tree.
-			// Close at the end dismisses it.
+			// Close at the end dismisses it. The work waits until the dialog is up, since a Close
+			// that came first would dispose it before its thread shows it, and the next fill waits
+			// until its thread has ended.
 			Thread thr = new Thread(new ThreadStart(this.ShowProgressBar));
 			thr.Start();
+			while (!dlgProgress.Visible)
+				Thread.Sleep(10);
 			// The root nodes must exist before the Fill methods run, because those methods add
 			// children to trvTables, trvViews, trvStoredProcedures and trvUsers. Roles and Rules
 			// roots are created here but no Fill method adds children to them.
@@ -1065,6 +1078,7 @@ namespace Whiz
 
 			FormatTreeNodes();
 			dlgProgress.Close();
+			thr.Join();
 		}
 
 		private void FormatTreeNodes()
@@ -1077,31 +1091,31 @@ namespace Whiz
 		}
 
 		/// <summary>
-		/// This returns true as soon as any node in the collection, or anything below it, has a
-		/// colour other than c. A node with a differing descendant is recoloured to
-		/// clrObjectDiffers. Scanning of the collection stops at the first differing node, so later
-		/// siblings are not visited in that call.
+		/// This returns true when any node in the collection, or anything below it, has a colour
+		/// other than c. Every node of the collection is visited. A node still at colour c with a
+		/// differing descendant is recoloured to clrObjectDiffers; a node already marked keeps its
+		/// colour, so a table only in A or only in B stays so.
 		/// </summary>
 		private bool SetIfAnyChildNodeHasDifferentColor(TreeNodeCollection ChildNodes, Color c)
 		{
+			bool bDiffers = false;
 			foreach(TreeNode node in ChildNodes)
 			{
-				if (SetIfAnyChildNodeHasDifferentColor(node.Nodes, c))
-				{
+				if (SetIfAnyChildNodeHasDifferentColor(node.Nodes, c) && IsEqual(node.ForeColor, c))
 					node.ForeColor = clrObjectDiffers;
-					return true;
-				}
-				// This branch is reached only when the node's own subtree had no difference. The
-				// node's own colour then decides the result.
 				if (!IsEqual(node.ForeColor, c))
-					return true;
+					bDiffers = true;
 			}
-			return false;
+			return bDiffers;
 		}
 
 		private void RemoveChildsHavingSameColor(TreeNodeCollection ChildNodes, Color c)
 		{
-			foreach(TreeNode node in ChildNodes)
+			// A copy is walked, since removing a node from the collection being walked skips the
+			// node after it.
+			TreeNode[] arrNodes = new TreeNode[ChildNodes.Count];
+			ChildNodes.CopyTo(arrNodes, 0);
+			foreach(TreeNode node in arrNodes)
 			{
 				// Any node still matching c, whether black or default, is removed together with
 				// its whole subtree. Only coloured nodes and their ancestors remain.
@@ -1122,9 +1136,9 @@ namespace Whiz
 		private void ClearTreeView()
 		{
 			trvWhiz.Nodes.Clear();
-			trvTables = trvWhiz.Nodes.Add("Tables");
-			trvViews = trvWhiz.Nodes.Add("Views");
-			trvStoredProcedures = trvWhiz.Nodes.Add("Stored Procedures");
+			trvTables = trvWhiz.Nodes.Add(FirstLevelObjectNames.Tables);
+			trvViews = trvWhiz.Nodes.Add(FirstLevelObjectNames.Views);
+			trvStoredProcedures = trvWhiz.Nodes.Add(FirstLevelObjectNames.StoredProcedures);
 			trvUsers = trvWhiz.Nodes.Add("Users");
 			trvRoles = trvWhiz.Nodes.Add("Roles");
 			trvRules = trvWhiz.Nodes.Add("Rules");
@@ -1404,9 +1418,9 @@ namespace Whiz
 				{
 					// Each of the three lookups is non-empty only when the path starts with its
 					// category. At most one of the blocks below runs for any given node.
-					string strTableName = GetSelectedFirstLevelObjectName(node.FullPath, "Tables");
-					string strSPName = GetSelectedFirstLevelObjectName(node.FullPath, "Stored Procedures");
-					string strViewName = GetSelectedFirstLevelObjectName(node.FullPath, "Views");
+					string strTableName = GetSelectedFirstLevelObjectName(node.FullPath, FirstLevelObjectNames.Tables);
+					string strSPName = GetSelectedFirstLevelObjectName(node.FullPath, FirstLevelObjectNames.StoredProcedures);
+					string strViewName = GetSelectedFirstLevelObjectName(node.FullPath, FirstLevelObjectNames.Views);
 
 					if (strTableName.Trim() != "")
 					{
@@ -1820,7 +1834,7 @@ namespace Whiz
 				string	strObjName = arrFullPath.GetValue(1).ToString();
 				if (strObjName.Trim() == "")
 					return "";
-				if (arrFullPath.GetValue(0).ToString() == "Tables")
+				if (arrFullPath.GetValue(0).ToString() == FirstLevelObjectNames.Tables)
 				{
 					SQLDMO.Table oTable;
 					if (IsObjectOfA)
@@ -1829,7 +1843,7 @@ namespace Whiz
 						oTable = this.FindTableByName(oDatabase2.Tables, strObjName);
 					return GetCreateScript(oTable);
 				}
-				else if (arrFullPath.GetValue(0).ToString() == "Stored Procedures")
+				else if (arrFullPath.GetValue(0).ToString() == FirstLevelObjectNames.StoredProcedures)
 				{
 					SQLDMO.StoredProcedure oSP;
 					if (IsObjectOfA)
@@ -1838,7 +1852,7 @@ namespace Whiz
 						oSP = this.FindSPByName(oDatabase2.StoredProcedures, strObjName);
 					return GetCreateScript(oSP);
 				}
-				else if (arrFullPath.GetValue(0).ToString() == "Views")
+				else if (arrFullPath.GetValue(0).ToString() == FirstLevelObjectNames.Views)
 				{
 					SQLDMO.View oView;
 					if (IsObjectOfA)
@@ -1907,11 +1921,11 @@ namespace Whiz
 				string	strObjType = arrFullPath.GetValue(0).ToString().Trim();
 				if (strObjName == "")
 					return "";
-				if (strObjType == "Tables")
+				if (strObjType == FirstLevelObjectNames.Tables)
 					return "DROP TABLE " + strObjName;
-				else if (strObjType == "Views")
+				else if (strObjType == FirstLevelObjectNames.Views)
 					return "DROP VIEW " + strObjName;
-				else if (strObjType == "Stored Procedures")
+				else if (strObjType == FirstLevelObjectNames.StoredProcedures)
 					return "DROP PROC " + strObjName;
 			}
 			return "";

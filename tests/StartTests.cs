@@ -1,3 +1,4 @@
+using System;
 using System.Windows.Forms;
 using Xunit;
 
@@ -8,28 +9,60 @@ namespace Whiz.Tests
 		[Fact]
 		public void StartOpensNewComparisonAtOnceAndClosesCleanly()
 		{
-			bool bShown = false;
-			Ui.When<NewDialog>(dlg =>
+			Ui.Run(() =>
 			{
-				bShown = true;
-				dlg.CancelButton.PerformClick();
+				bool bShown = false;
+				Ui.When<NewDialog>(dlg =>
+				{
+					bShown = true;
+					dlg.CancelButton.PerformClick();
+				});
+				Whiz frmWhiz = new Whiz();
+				frmWhiz.Show();
+				Ui.Check();
+				Assert.True(bShown);
+				Assert.Equal("Database", ((Label)Ui.Field(frmWhiz, "lblComparision")).Text);
+				Assert.Empty(Ui.Tree(frmWhiz).Nodes);
+				frmWhiz.Close();
+				Assert.True(frmWhiz.IsDisposed);
 			});
-			Whiz frmWhiz = new Whiz();
-			frmWhiz.Show();
-			Ui.Check();
-			Assert.True(bShown);
-			Assert.Equal("Database", ((Label)Ui.Field(frmWhiz, "lblComparision")).Text);
-			Assert.Equal(0, Ui.Tree(frmWhiz).Nodes.Count);
-			frmWhiz.Close();
-			Assert.True(frmWhiz.IsDisposed);
 		}
 
 		[Fact]
-		public void NewComparisonFillsTheTree()
+		public void HelpAboutShowsTheAboutBox()
+		{
+			Ui.Run(() =>
+			{
+				using (Whiz frmWhiz = Ui.Start())
+				{
+					string strProduct = null;
+					Ui.When<About>(dlg =>
+					{
+						strProduct = ((Label)Ui.Field(dlg, "lblProduct")).Text;
+						dlg.AcceptButton.PerformClick();
+					});
+					Ui.Click(frmWhiz, "mnuHelpAbout");
+					Ui.Check();
+					Assert.Equal("Whiz", strProduct);
+				}
+			});
+		}
+
+		[Fact]
+		public void FileExitClosesTheProgram()
+		{
+			// Application.Exit ends the message loops of the whole Windows Forms state, so this runs
+			// in a domain of its own.
+			AppDomain oDomain = AppDomain.CreateDomain("Exit", null, AppDomain.CurrentDomain.SetupInformation);
+			oDomain.DoCallBack(ExitFromTheFileMenu);
+			Assert.True((bool)oDomain.GetData("closed"));
+		}
+
+		private static void ExitFromTheFileMenu()
 		{
 			Whiz frmWhiz = Ui.Start();
-			Assert.Equal("A = " + Ui.Server + "." + Ui.Login + ".whiz_a                B = " + Ui.Server + "." + Ui.Login + ".whiz_b", ((Label)Ui.Field(frmWhiz, "lblComparision")).Text);
-			frmWhiz.Close();
+			Ui.Click(frmWhiz, "mnuFileExit");
+			AppDomain.CurrentDomain.SetData("closed", frmWhiz.IsDisposed);
 		}
 	}
 }

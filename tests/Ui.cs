@@ -1,8 +1,11 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 using MySqlConnector;
 using Xunit;
@@ -21,7 +24,53 @@ namespace Whiz.Tests
 		public static readonly string Login = Environment.GetEnvironmentVariable("WHIZ_LOGIN") ?? "whiz";
 		public static readonly string Password = Environment.GetEnvironmentVariable("WHIZ_PASSWORD") ?? "whiz";
 
+		private static readonly BlockingCollection<Action> oWork = new BlockingCollection<Action>();
+
 		static Ui()
+		{
+			Execute(new StreamReader(typeof(Ui).Assembly.GetManifestResourceStream("Fixture.sql")).ReadToEnd().Split(';'));
+			Thread thrUi = new Thread(() =>
+			{
+				foreach (Action act in oWork.GetConsumingEnumerable())
+					act();
+			});
+			thrUi.IsBackground = true;
+			thrUi.SetApartmentState(ApartmentState.STA);
+			thrUi.Start();
+		}
+
+		/// <summary>
+		/// Runs a test on the one thread that all the tests' windows live on, as the program's own
+		/// windows live on its main thread.
+		/// </summary>
+		public static void Run(Action act)
+		{
+			Exception exFailure = null;
+			ManualResetEvent evtDone = new ManualResetEvent(false);
+			oWork.Add(() =>
+			{
+				try
+				{
+					act();
+					Check();
+				}
+				catch (Exception ex)
+				{
+					exFailure = ex;
+				}
+				foreach (System.Windows.Forms.Timer tmr in oTimers)
+					tmr.Dispose();
+				oTimers.Clear();
+				oFailures.Clear();
+				evtDone.Set();
+			});
+			if (!evtDone.WaitOne(TimeSpan.FromMinutes(2)))
+				throw new TimeoutException("The windows' thread is stuck, most likely in a dialog that nothing answers");
+			if (exFailure != null)
+				ExceptionDispatchInfo.Capture(exFailure).Throw();
+		}
+
+		public static void Execute(params string[] arrStatements)
 		{
 			MySqlConnectionStringBuilder oBuilder = new MySqlConnectionStringBuilder();
 			string[] arrServer = Server.Split(':');
@@ -33,8 +82,7 @@ namespace Whiz.Tests
 			using (MySqlConnection oConnection = new MySqlConnection(oBuilder.ConnectionString))
 			{
 				oConnection.Open();
-				string strFixture = new StreamReader(typeof(Ui).Assembly.GetManifestResourceStream("Fixture.sql")).ReadToEnd();
-				foreach (string strStatement in strFixture.Split(';'))
+				foreach (string strStatement in arrStatements)
 					new MySqlCommand(strStatement, oConnection).ExecuteNonQuery();
 			}
 		}
@@ -55,7 +103,8 @@ namespace Whiz.Tests
 		/// </summary>
 		public static void When(Func<Form, bool> fnMatch, Action<Form> act)
 		{
-			Timer tmr = new Timer();
+			System.Windows.Forms.Timer tmr = new System.Windows.Forms.Timer();
+			oTimers.Add(tmr);
 			tmr.Interval = 50;
 			tmr.Tick += delegate
 			{
@@ -77,6 +126,7 @@ namespace Whiz.Tests
 		}
 
 		private static List<Exception> oFailures = new List<Exception>();
+		private static List<System.Windows.Forms.Timer> oTimers = new List<System.Windows.Forms.Timer>();
 
 		public static void When<T>(Action<T> act) where T : Form
 		{
@@ -108,20 +158,28 @@ namespace Whiz.Tests
 		}
 
 		/// <summary>
+		/// Types the server, login and password of one side into the New Comparison dialog and
+		/// presses its Connect button.
+		/// </summary>
+		public static void Connect(NewDialog dlg, string strSide, string strPassword)
+		{
+			((TextBox)Field(dlg, "txtServer" + strSide)).Text = Server;
+			((TextBox)Field(dlg, "txtLogin" + strSide)).Text = Login;
+			((TextBox)Field(dlg, "txtPassword" + strSide)).Text = strPassword;
+			((Button)Field(dlg, "btnConnect" + strSide)).PerformClick();
+		}
+
+		/// <summary>
 		/// Fills in the New Comparison dialog and presses Ok.
 		/// </summary>
-		public static void Compare(string strDatabaseA, string strDatabaseB, string strPassword = null)
+		public static void Compare(string strDatabaseA, string strDatabaseB)
 		{
 			When<NewDialog>(dlg =>
 			{
-				foreach (string strSide in new[] { "A", "B" })
-				{
-					((TextBox)Field(dlg, "txtServer" + strSide)).Text = Server;
-					((TextBox)Field(dlg, "txtLogin" + strSide)).Text = Login;
-					((TextBox)Field(dlg, "txtPassword" + strSide)).Text = strPassword ?? Password;
-					((Button)Field(dlg, "btnConnect" + strSide)).PerformClick();
-					((ListBox)Field(dlg, "lstDatabases" + strSide)).SelectedItem = strSide == "A" ? strDatabaseA : strDatabaseB;
-				}
+				Connect(dlg, "A", Password);
+				((ListBox)Field(dlg, "lstDatabasesA")).SelectedItem = strDatabaseA;
+				Connect(dlg, "B", Password);
+				((ListBox)Field(dlg, "lstDatabasesB")).SelectedItem = strDatabaseB;
 				((Button)dlg.AcceptButton).PerformClick();
 			});
 		}
@@ -143,13 +201,16 @@ namespace Whiz.Tests
 			return (TreeView)Field(frmWhiz, "trvWhiz");
 		}
 
+		/// <summary>
+		/// The node at that path, a column named by its first word; null where there is none.
+		/// </summary>
 		public static TreeNode Node(Whiz frmWhiz, string strPath)
 		{
 			TreeNodeCollection oNodes = Tree(frmWhiz).Nodes;
 			TreeNode oNode = null;
 			foreach (string strName in strPath.Split('\\'))
 			{
-				oNode = oNodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == strName);
+				oNode = oNodes.Cast<TreeNode>().FirstOrDefault(n => n.Text == strName || n.Text.StartsWith(strName + " "));
 				if (oNode == null)
 					return null;
 				oNodes = oNode.Nodes;
@@ -159,7 +220,7 @@ namespace Whiz.Tests
 
 		public static string Script(Whiz frmWhiz)
 		{
-			return ((Control)Field(frmWhiz, "scContents")).Text;
+			return ((Control)Field(frmWhiz, "scContents")).Text.Replace("\r\n", "\n");
 		}
 	}
 }
