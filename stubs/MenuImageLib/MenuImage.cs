@@ -76,7 +76,7 @@ namespace Chris.Beckett.MenuImageLib
 			Graphics g = e.Graphics;
 			Rectangle rcItem = e.Bounds;
 			bool bEnabled = mnuItem.Enabled && (e.State & (DrawItemState.Disabled | DrawItemState.Grayed)) == 0;
-			bool bSelected = bEnabled && (e.State & DrawItemState.Selected) != 0;
+			bool bSelected = bEnabled && mnuItem.Text != "-" && (e.State & DrawItemState.Selected) != 0;
 
 			g.FillRectangle(bSelected ? SystemBrushes.Highlight : SystemBrushes.Menu, rcItem);
 			if (mnuItem.Text == "-")
