@@ -43,6 +43,7 @@ namespace Whiz
 			prbWhiz.Value   = iCurrent;
 
 			this.lblCaption.Text = strCaption;
+			Repaint();
 		}
 
 		public void ShowProgress(string strCaption)
@@ -50,6 +51,18 @@ namespace Whiz
 			// Steps by one and throws once Value already equals Maximum.
 			prbWhiz.Value = prbWhiz.Value + 1;
 			this.lblCaption.Text = strCaption;
+			Repaint();
+		}
+
+		/// <summary>
+		/// Paints the dialog and its controls now: the thread that shows it is busy filling the
+		/// tree and handles no messages until it is done.
+		/// </summary>
+		private void Repaint()
+		{
+			Refresh();
+			foreach(Control ctl in Controls)
+				ctl.Refresh();
 		}
 
 		private void InitializeComponent()

@@ -1,7 +1,6 @@
 using System;
 using System.Drawing;
 using System.ComponentModel;
-using System.Threading;
 using System.Windows.Forms;
 
 namespace Whiz
@@ -854,7 +853,7 @@ namespace Whiz
 		}
 		private void ShowProgressBar()
 		{
-			dlgProgress.ShowDialog();
+			dlgProgress.Show();
 		}
 		private void mnuHelpAbout_Click(object sender, System.EventArgs e)
 		{
@@ -1059,14 +1058,11 @@ namespace Whiz
 
 		private void FillDatabaseInformation()
 		{
-			// The progress dialog runs modally on its own thread while this thread fills the tree.
-			// Close at the end dismisses it. The work waits until the dialog is up, since a Close
-			// that came first would dispose it before its thread shows it, and the next fill waits
-			// until its thread has ended.
-			Thread thr = new Thread(new ThreadStart(this.ShowProgressBar));
-			thr.Start();
-			while (!dlgProgress.Visible)
-				Thread.Sleep(10);
+			// The progress dialog is shown on this thread, which fills the tree and has it repaint
+			// at each step. Hide at the end dismisses it, so that the next fill can show it again.
+			// (Shown modally on a second thread, it drew while this thread worked, which Mono's
+			// Windows Forms does not survive.)
+			ShowProgressBar();
 			// The root nodes must exist before the Fill methods run, because those methods add
 			// children to trvTables, trvViews, trvStoredProcedures and trvUsers. Roles and Rules
 			// roots are created here but no Fill method adds children to them.
@@ -1077,8 +1073,7 @@ namespace Whiz
 			FillUsersInformation(oDatabase1.Users, oDatabase2.Users);
 
 			FormatTreeNodes();
-			dlgProgress.Close();
-			thr.Join();
+			dlgProgress.Hide();
 		}
 
 		private void FormatTreeNodes()

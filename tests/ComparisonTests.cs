@@ -50,6 +50,20 @@ namespace Whiz.Tests
 						Assert.True(oPair.Value == Ui.Node(frmWhiz, oPair.Key).ForeColor, oPair.Key + " is " + Ui.Node(frmWhiz, oPair.Key).ForeColor);
 					foreach (string strSame in new[] { @"Tables\orders", @"Tables\customers\Columns\id", @"Tables\stock\Indexes", @"Views\v_products", "Roles" })
 						Assert.True(Ui.Node(frmWhiz, strSame).ForeColor.ToArgb() == Ui.Tree(frmWhiz).ForeColor.ToArgb(), strSame);
+
+					// File > New Comparision opens with the servers still connected and the databases chosen again.
+					object oChosenA = null, oChosenB = null;
+					Ui.When<NewDialog>(dlg =>
+					{
+						oChosenA = ((ListBox)Ui.Field(dlg, "lstDatabasesA")).SelectedItem;
+						oChosenB = ((ListBox)Ui.Field(dlg, "lstDatabasesB")).SelectedItem;
+						dlg.CancelButton.PerformClick();
+					});
+					Ui.Click(frmWhiz, "mnuFileNew");
+					Ui.Check();
+					Assert.Equal("whiz_a", oChosenA);
+					Assert.Equal("whiz_b", oChosenB);
+					Assert.NotNull(Ui.Node(frmWhiz, @"Tables\customers"));
 				}
 			});
 		}

@@ -17,10 +17,13 @@ namespace Chris.Beckett.MenuImageLib
 		private const int Margin = 4;
 		private ImageList oImageList;
 		private Dictionary<MenuItem, string> oImages = new Dictionary<MenuItem, string>();
+		private StringFormat oFormat = new StringFormat();
 
 		public MenuImage(IContainer container)
 		{
 			container.Add(this);
+			oFormat.HotkeyPrefix = HotkeyPrefix.Show;
+			oFormat.LineAlignment = StringAlignment.Center;
 		}
 
 		public ImageList ImageList
@@ -47,14 +50,6 @@ namespace Chris.Beckett.MenuImageLib
 			oImages[mnuItem] = strImage;
 		}
 
-		private StringFormat GetStringFormat()
-		{
-			StringFormat oFormat = new StringFormat();
-			oFormat.HotkeyPrefix = HotkeyPrefix.Show;
-			oFormat.LineAlignment = StringAlignment.Center;
-			return oFormat;
-		}
-
 		private void MenuItem_MeasureItem(object sender, MeasureItemEventArgs e)
 		{
 			MenuItem mnuItem = (MenuItem)sender;
@@ -65,7 +60,7 @@ namespace Chris.Beckett.MenuImageLib
 				return;
 			}
 			Font oFont = SystemInformation.MenuFont;
-			SizeF oSize = e.Graphics.MeasureString(mnuItem.Text, oFont, PointF.Empty, GetStringFormat());
+			SizeF oSize = e.Graphics.MeasureString(mnuItem.Text, oFont, PointF.Empty, oFormat);
 			e.ItemHeight = Math.Max((int)Math.Ceiling(oSize.Height), ImageWidth) + Margin;
 			e.ItemWidth = ImageWidth + 3 * Margin + (int)Math.Ceiling(oSize.Width) + 2 * ImageWidth;
 		}
@@ -101,7 +96,7 @@ namespace Chris.Beckett.MenuImageLib
 			RectangleF rcText = new RectangleF(rcItem.Left + ImageWidth + 2 * Margin, rcItem.Top, rcItem.Width - ImageWidth - 2 * Margin, rcItem.Height);
 			using (Brush oBrush = new SolidBrush(clrText))
 			{
-				g.DrawString(mnuItem.Text, SystemInformation.MenuFont, oBrush, rcText, GetStringFormat());
+				g.DrawString(mnuItem.Text, SystemInformation.MenuFont, oBrush, rcText, oFormat);
 				// A submenu's arrow
 				if (mnuItem.IsParent)
 				{
