@@ -19,6 +19,7 @@ namespace Whiz.Tests
 			{
 				using (Whiz frmWhiz = Ui.Start())
 				{
+					Assert.False(((Form)Ui.Field(frmWhiz, "dlgProgress")).Visible);
 					Assert.Equal("A = " + Ui.Server + "." + Ui.Login + ".whiz_a                B = " + Ui.Server + "." + Ui.Login + ".whiz_b", ((Label)Ui.Field(frmWhiz, "lblComparision")).Text);
 					Assert.Equal(new[] { FirstLevelObjectNames.Tables, FirstLevelObjectNames.Views, FirstLevelObjectNames.StoredProcedures, "Users", "Roles", "Rules" },
 						Ui.Tree(frmWhiz).Nodes.Cast<TreeNode>().Select(n => n.Text));

@@ -3,6 +3,7 @@
 # directory, loopback only, a test login), runs the tests on a virtual X display, then stops it.
 set -e
 cd "$(dirname "$0")"
+export PATH="$PATH:/usr/sbin"
 DIR=$(mktemp -d)
 PORT=${WHIZ_TEST_PORT:-33071}
 cleanup()
