@@ -15,7 +15,7 @@ namespace Scintilla
 	{
 		private global::Scintilla.Configuration.Scintilla oConfiguration;
 		private string strConfigurationLanguage;
-		private Dictionary<string, bool> oKeywords = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
+		private HashSet<string> oKeywords = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 		private bool bColouring;
 		private Color clrKeyword = Color.Blue;
 
@@ -119,7 +119,7 @@ namespace Scintilla
 					if (String.Compare(oLanguage.Name, value, true) != 0 || oLanguage.Keywords == null)
 						continue;
 					foreach (string strKeyword in oLanguage.Keywords.Split((char[])null, StringSplitOptions.RemoveEmptyEntries))
-						oKeywords[strKeyword] = true;
+						oKeywords.Add(strKeyword);
 				}
 				Colourise(0, -1);
 			}
@@ -152,7 +152,7 @@ namespace Scintilla
 				if (oWord.Index < start || oWord.Index + oWord.Length > end)
 					continue;
 				Select(oWord.Index, oWord.Length);
-				SelectionColor = oKeywords.ContainsKey(oWord.Value) ? clrKeyword : ForeColor;
+				SelectionColor = oKeywords.Contains(oWord.Value) ? clrKeyword : ForeColor;
 			}
 			Select(iSelectionStart, iSelectionLength);
 		}
