@@ -1694,7 +1694,7 @@ namespace Whiz
 					sqlDrop != "")
 				{
 					//Finally construct the sql statement
-					strSQLScript = "ALTER TABLE " + oTable1.Name + "\r\n\t" + sqlAdd + "\r\n\t" + sqlAlter + "\r\n\t" + sqlDrop;
+					strSQLScript = "ALTER TABLE " + oTable1.Name + "\r\n\t" + sqlAdd + "\r\n\t" + sqlAlter + "\r\n\t" + sqlDrop + "\r\n";
 				}
 			}//End if (oTable1 != null)
 			else if (oTable2 != null) // if the table doesnot exist simply drop it

@@ -27,23 +27,23 @@ namespace Whiz.Tests
 					string strScript = Ui.Script(frmWhiz);
 					Assert.Contains("ALTER TABLE customers\n\tADD phone\n\tvarchar(20)", strScript);
 					Assert.Contains("ALTER name\n\tvarchar(50)", strScript);
-					Assert.Contains("DROP COLUMN created", strScript);
+					Assert.Contains("DROP COLUMN created\n", strScript);
 					Assert.Contains("ALTER TABLE stock", strScript);
 					Assert.Contains("DROP TABLE only_in_b", strScript);
 					Assert.DoesNotContain("TABLE orders", strScript);
 					Assert.Contains("VIEW `v_only_a` AS select `customers`.`id`", strScript);
 					Assert.Contains("MERGE IS NOT IMPLMENTED */\n\n\nCREATE ALGORITHM", strScript);
-					Assert.Contains("PROCEDURE `p_count`()\nSELECT COUNT(*) FROM whiz_a.customers", strScript);
+					Assert.Contains("PROCEDURE `p_count`()\nSELECT COUNT(*) FROM whiz_a.customers\n", strScript);
 					Assert.DoesNotContain("v_products", strScript);
 
 					Ui.Click(frmWhiz, "ctmUpdateBtoA");
 					strScript = Ui.Script(frmWhiz);
 					Assert.Contains("ALTER TABLE customers\n\tADD created\n\tdate", strScript);
 					Assert.Contains("ALTER name\n\tvarchar(80)", strScript);
-					Assert.Contains("DROP COLUMN phone", strScript);
+					Assert.Contains("DROP COLUMN phone\n", strScript);
 					Assert.Contains("DROP TABLE only_in_a", strScript);
 					Assert.Contains("DROP VIEW v_only_a", strScript);
-					Assert.Contains("FROM whiz_b.orders", strScript);
+					Assert.Contains("FROM whiz_b.orders\n", strScript);
 				}
 			});
 		}

@@ -112,7 +112,7 @@ namespace SQLDMO
 		}
 
 		/// <summary>
-		/// The CREATE statement of an object, from SHOW CREATE TABLE, VIEW or PROCEDURE.
+		/// The CREATE statement of an object, from SHOW CREATE TABLE, VIEW or PROCEDURE, ending with a line break.
 		/// </summary>
 		internal string ShowCreate(string strKind, string strDatabase, string strObject, int iColumn)
 		{
@@ -121,7 +121,7 @@ namespace SQLDMO
 			using (MySqlDataReader oReader = oCommand.ExecuteReader())
 			{
 				oReader.Read();
-				return oReader.GetString(iColumn);
+				return oReader.GetString(iColumn) + "\r\n";
 			}
 		}
 
