@@ -1708,7 +1708,7 @@ namespace Whiz
 			// sides null is not handled here. Callers reach this only for names taken from the
 			// tree.
 			if (oSP1 == null) // If the stored procedure does not exist simply drop it
-				return "\r\nDROP PROC " + oSP2.Name;
+				return "\r\nDROP PROC " + oSP2.Name + "\r\n";
 			if (oSP2 == null) //If the stored procedure does not exist simply add it
 				return GetSQLForSP(oSP1);
 			if (IsEqual(oSP1, oSP2))
@@ -1721,7 +1721,7 @@ namespace Whiz
 		private string GetUpdateSQLScript(SQLDMO.View oView1, SQLDMO.View oView2)
 		{
 			if (oView1 == null) // If the view does not exist simply drop it
-				return "\r\nDROP VIEW " + oView2.Name;
+				return "\r\nDROP VIEW " + oView2.Name + "\r\n";
 			if (oView2 == null) //If the view does not exist simply add it
 				return GetSQLForView(oView1);
 			if (IsEqual(oView1, oView2))

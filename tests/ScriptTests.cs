@@ -42,7 +42,7 @@ namespace Whiz.Tests
 					Assert.Contains("ALTER name\n\tvarchar(80)", strScript);
 					Assert.Contains("DROP COLUMN phone\n", strScript);
 					Assert.Contains("DROP TABLE only_in_a", strScript);
-					Assert.Contains("DROP VIEW v_only_a", strScript);
+					Assert.Contains("DROP VIEW v_only_a\n", strScript);
 					Assert.Contains("FROM whiz_b.orders\n", strScript);
 				}
 			});
