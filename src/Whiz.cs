@@ -1016,7 +1016,10 @@ namespace Whiz
 
 		private void RefreshComparision()
 		{
-			FillDatabaseInformation();
+			// Before any comparison, as when the first New Comparison was cancelled, there is
+			// nothing to read again.
+			if (oDatabase1 != null)
+				FillDatabaseInformation();
 		}
 
 		private void UpdateAtoB()
@@ -1030,6 +1033,9 @@ namespace Whiz
 
 		private void trvWhiz_DoubleClick(object sender, System.EventArgs e)
 		{
+			// An empty tree, or one with no node selected, has nothing to compare.
+			if (trvWhiz.SelectedNode == null)
+				return;
 			DiffDialog dlgDiff = new DiffDialog();
 			// Both sides are scripted from the selected node's path. Nodes below object level, or
 			// root nodes, give an empty pane. A side that lacks the object gives a null lookup, so
@@ -1531,10 +1537,9 @@ namespace Whiz
 		{
 			if (sp1 == sp2)
 				return true;
-			// CreateDate is part of the comparison. The same procedure text created at different
-			// times is shown as different.
+			// CreateDate is not part of the comparison: the same procedure created at different
+			// times is the same.
 			return (sp1.AnsiNullsStatus == sp2.AnsiNullsStatus &&
-				sp1.CreateDate == sp2.CreateDate &&
 				sp1.Name == sp2.Name &&
 				sp1.Owner == sp2.Owner &&
 				sp1.QuotedIdentifierStatus == sp2.QuotedIdentifierStatus &&
@@ -1632,6 +1637,8 @@ namespace Whiz
 
 			// A null source table means the object exists only on the target side, so the else
 			// branch emits DROP TABLE for it.
+			if (oTable1 != null && oTable2 == null) // if the table does not exist simply create it
+				return GetCreateScript(oTable1);
 			if (oTable1 != null)
 			{
 				//Loop through the columns of Table1
@@ -1642,8 +1649,9 @@ namespace Whiz
 					SQLDMO.Column col2 = null;
 					if (oTable2 != null)
 						col2 = FindColumnByName(oTable2.Columns, col1.Name);
-					// A column missing on the target side goes to the ADD list. A differing column
-					// goes to the ALTER list. Entries in each list are joined with "\t,\n\t".
+					// A column missing on the target side goes to the ADD list, whose entries are
+					// joined with "\t,\n\t". A differing column goes to the ALTER list, each in an
+					// ALTER TABLE ... ALTER COLUMN statement of its own.
 					if (col2 == null)
 					{
 						if (!IsFirstAdd)
@@ -1654,7 +1662,7 @@ namespace Whiz
 					else if (!IsEqual(col1, col2))
 					{
 						if (!IsFirstAlter)
-							sqlAlter += "\t,"+"\n\t";
+							sqlAlter += "ALTER TABLE " + oTable1.Name + "\r\n\tALTER COLUMN ";
 						IsFirstAlter = false;
 						sqlAlter = sqlAlter + GetSQLForColDifference(col1, col2);
 					}
@@ -1678,14 +1686,14 @@ namespace Whiz
 						}
 					}
 				}
-				// Keywords are put in front only when a list is non-empty. Empty lists still add a
-				// blank "\r\n\t" line to the final statement.
+				// Each non-empty list becomes an ALTER TABLE statement of its own; an empty list
+				// adds nothing.
 				if (sqlAdd.Trim() != "")
-					sqlAdd = "ADD " + sqlAdd;
+					sqlAdd = "ALTER TABLE " + oTable1.Name + "\r\n\tADD " + sqlAdd;
 				if (sqlAlter.Trim() != "")
-					sqlAlter = "ALTER " + sqlAlter;
+					sqlAlter = "ALTER TABLE " + oTable1.Name + "\r\n\tALTER COLUMN " + sqlAlter;
 				if (sqlDrop.Trim() != "")
-					sqlDrop = "DROP COLUMN " + sqlDrop;
+					sqlDrop = "ALTER TABLE " + oTable1.Name + "\r\n\tDROP COLUMN " + sqlDrop + "\r\n";
 
 				//If any of the sql statements exists then at least one of the columns
 				//is different either by addition, alteration or deletion
@@ -1693,8 +1701,8 @@ namespace Whiz
 					sqlAlter != "" ||
 					sqlDrop != "")
 				{
-					//Finally construct the sql statement
-					strSQLScript = "ALTER TABLE " + oTable1.Name + "\r\n\t" + sqlAdd + "\r\n\t" + sqlAlter + "\r\n\t" + sqlDrop + "\r\n";
+					//Finally construct the sql statements
+					strSQLScript = sqlAdd + sqlAlter + sqlDrop;
 				}
 			}//End if (oTable1 != null)
 			else if (oTable2 != null) // if the table doesnot exist simply drop it
@@ -1777,16 +1785,14 @@ namespace Whiz
 			}
 			else //If not computed column generate full create SQL
 			{
-				strSQL = strSQL + oCol1.Datatype + "(";
-				strSQL = strSQL + oCol1.Length;
-				//If the datatype is decimal, generate its precision and scale
-				if (oCol1.NumericPrecision != 0)
-				{
-					strSQL = strSQL + "," + oCol1.NumericPrecision.ToString();
-					if (oCol1.NumericScale != 0)
-						strSQL = strSQL + "," + oCol1.NumericScale;
-				}
-				strSQL = strSQL + ")\r\n\t\t";
+				strSQL = strSQL + oCol1.Datatype;
+				//If the datatype is decimal, generate its precision and scale; other numbers
+				//have no length, and a type with a length gets it
+				if (oCol1.Datatype == "decimal" || oCol1.Datatype == "numeric")
+					strSQL = strSQL + "(" + oCol1.NumericPrecision.ToString() + "," + oCol1.NumericScale + ")";
+				else if (oCol1.NumericPrecision == 0 && oCol1.Length != 0)
+					strSQL = strSQL + "(" + oCol1.Length + ")";
+				strSQL = strSQL + "\r\n\t\t";
 			}
 
 			//Generate Column Default if exists

@@ -49,7 +49,7 @@ namespace Whiz.Tests
 					};
 					foreach (var oPair in oExpected)
 						Assert.True(oPair.Value == Ui.Node(frmWhiz, oPair.Key).ForeColor, oPair.Key + " is " + Ui.Node(frmWhiz, oPair.Key).ForeColor);
-					foreach (string strSame in new[] { @"Tables\orders", @"Tables\customers\Columns\id", @"Tables\stock\Indexes", @"Views\v_products", "Roles" })
+					foreach (string strSame in new[] { @"Tables\orders", @"Tables\customers\Columns\id", @"Tables\stock\Indexes", @"Views\v_products", @"Stored Procedures\p_same", "Roles" })
 						Assert.True(Ui.Node(frmWhiz, strSame).ForeColor.ToArgb() == Ui.Tree(frmWhiz).ForeColor.ToArgb(), strSame);
 
 					// File > New Comparision opens with the servers still connected and the databases chosen again.

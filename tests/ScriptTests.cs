@@ -26,10 +26,11 @@ namespace Whiz.Tests
 					Ui.Click(frmWhiz, "mnuActionUpdateAToB");
 					string strScript = Ui.Script(frmWhiz);
 					Assert.Contains("ALTER TABLE customers\n\tADD phone\n\tvarchar(20)", strScript);
-					Assert.Contains("ALTER name\n\tvarchar(50)", strScript);
-					Assert.Contains("DROP COLUMN created\n", strScript);
-					Assert.Contains("ALTER TABLE stock", strScript);
+					Assert.Contains("NULL \n\t\t\nALTER TABLE customers\n\tALTER COLUMN name\n\tvarchar(50)", strScript);
+					Assert.Contains("NULL \n\t\t\nALTER TABLE customers\n\tDROP COLUMN created\n", strScript);
+					Assert.Contains("ALTER TABLE stock\n\tALTER COLUMN amount\n\tint\n", strScript);
 					Assert.Contains("DROP TABLE only_in_b", strScript);
+					Assert.Contains("CREATE TABLE `only_in_a`", strScript);
 					Assert.DoesNotContain("TABLE orders", strScript);
 					Assert.Contains("VIEW `v_only_a` AS select `customers`.`id`", strScript);
 					Assert.Contains("MERGE IS NOT IMPLMENTED */\n\n\nCREATE ALGORITHM", strScript);
@@ -39,7 +40,9 @@ namespace Whiz.Tests
 					Ui.Click(frmWhiz, "ctmUpdateBtoA");
 					strScript = Ui.Script(frmWhiz);
 					Assert.Contains("ALTER TABLE customers\n\tADD created\n\tdate", strScript);
-					Assert.Contains("ALTER name\n\tvarchar(80)", strScript);
+					Assert.Contains("ALTER COLUMN name\n\tvarchar(80)", strScript);
+					Assert.Contains("ALTER COLUMN amount\n\tdecimal(12,3)\n", strScript);
+					Assert.Contains("CREATE TABLE `only_in_b`", strScript);
 					Assert.Contains("DROP COLUMN phone\n", strScript);
 					Assert.Contains("DROP TABLE only_in_a", strScript);
 					Assert.Contains("DROP VIEW v_only_a\n", strScript);
@@ -109,6 +112,9 @@ namespace Whiz.Tests
 				using (Whiz frmWhiz = Ui.Start())
 				{
 					TreeView trv = Ui.Tree(frmWhiz);
+					MethodInfo miDoubleClick = typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic);
+					trv.SelectedNode = null;
+					miDoubleClick.Invoke(trv, new object[] { EventArgs.Empty });
 					trv.SelectedNode = Ui.Node(frmWhiz, @"Tables\customers");
 					string strA = null, strB = null;
 					Color clrKeyword = Color.Empty, clrName = Color.Empty;
@@ -122,7 +128,7 @@ namespace Whiz.Tests
 						clrName = dlg.scObjBContent.SelectionColor;
 						dlg.Close();
 					});
-					typeof(Control).GetMethod("OnDoubleClick", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(trv, new object[] { EventArgs.Empty });
+					miDoubleClick.Invoke(trv, new object[] { EventArgs.Empty });
 					Ui.Check();
 					Assert.StartsWith("CREATE TABLE `customers`", strA);
 					Assert.Contains("`phone` varchar(20)", strA);

@@ -23,6 +23,9 @@ namespace Whiz.Tests
 				Assert.True(bShown);
 				Assert.Equal("Database", ((Label)Ui.Field(frmWhiz, "lblComparision")).Text);
 				Assert.Empty(Ui.Tree(frmWhiz).Nodes);
+				Ui.Click(frmWhiz, "mnuActionRefresh");
+				Assert.Empty(Ui.Tree(frmWhiz).Nodes);
+				Assert.False(((Form)Ui.Field(frmWhiz, "dlgProgress")).Visible);
 				frmWhiz.Close();
 				Assert.True(frmWhiz.IsDisposed);
 			});
