@@ -78,7 +78,7 @@ namespace Whiz
 		private System.Windows.Forms.MenuItem mnuActionRefresh;
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.MenuItem menuItem1;
-		private System.Windows.Forms.MenuItem mnuActionCreate;
+		private System.Windows.Forms.MenuItem mnuActionScript;
 		private System.Windows.Forms.MenuItem mnuActionScriptCreateA;
 		private System.Windows.Forms.MenuItem mnuActionScriptDropA;
 		private System.Windows.Forms.MenuItem menuItem2;
@@ -215,7 +215,7 @@ namespace Whiz
 			this.mnuActionUpdateAToB = new System.Windows.Forms.MenuItem();
 			this.mnuActionUpdateBToA = new System.Windows.Forms.MenuItem();
 			this.menuItem1 = new System.Windows.Forms.MenuItem();
-			this.mnuActionCreate = new System.Windows.Forms.MenuItem();
+			this.mnuActionScript = new System.Windows.Forms.MenuItem();
 			this.mnuActionScriptCreateA = new System.Windows.Forms.MenuItem();
 			this.mnuActionScriptDropA = new System.Windows.Forms.MenuItem();
 			this.menuItem2 = new System.Windows.Forms.MenuItem();
@@ -401,7 +401,7 @@ namespace Whiz
 																					  this.mnuActionUpdateAToB,
 																					  this.mnuActionUpdateBToA,
 																					  this.menuItem1,
-																					  this.mnuActionCreate,
+																					  this.mnuActionScript,
 																					  this.menuItem23,
 																					  this.mnuActionRefresh});
 			this.mnuAction.Text = "&Action";
@@ -429,18 +429,18 @@ namespace Whiz
 			this.menuItem1.OwnerDraw = true;
 			this.menuItem1.Text = "-";
 			// 
-			// mnuActionCreate
+			// mnuActionScript
 			// 
-			this.MenuExtender.SetMenuImage(this.mnuActionCreate, null);
-			this.mnuActionCreate.Index = 3;
-			this.mnuActionCreate.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
+			this.MenuExtender.SetMenuImage(this.mnuActionScript, null);
+			this.mnuActionScript.Index = 3;
+			this.mnuActionScript.MenuItems.AddRange(new System.Windows.Forms.MenuItem[] {
 																							this.mnuActionScriptCreateA,
 																							this.mnuActionScriptDropA,
 																							this.menuItem2,
 																							this.mnuActionScriptCreateB,
 																							this.mnuActionScriptDropB});
-			this.mnuActionCreate.OwnerDraw = true;
-			this.mnuActionCreate.Text = "Script";
+			this.mnuActionScript.OwnerDraw = true;
+			this.mnuActionScript.Text = "Script";
 			// 
 			// mnuActionScriptCreateA
 			// 
