@@ -1166,12 +1166,12 @@ namespace Whiz
 				// marks those groups as different.
 				if (oTable2 == null)
 					trvTbl.ForeColor = clrObjectNotInB;
-				TreeNode trvChild = trvTbl.Nodes.Add("Columns");
-				TreeNode trvChild2 = trvTbl.Nodes.Add("Indexes");
-				TreeNode trvChild3 = trvTbl.Nodes.Add("Triggers");
+				TreeNode trvColumns = trvTbl.Nodes.Add("Columns");
+				TreeNode trvIndexes = trvTbl.Nodes.Add("Indexes");
+				TreeNode trvTriggers = trvTbl.Nodes.Add("Triggers");
 				foreach(SQLDMO.Column col in oTable1.Columns)
 				{
-					TreeNode trvSubChild = trvChild.Nodes.Add(GetColProperties(col));
+					TreeNode trvSubChild = trvColumns.Nodes.Add(GetColProperties(col));
 					if (oTable2 == null)
 					{
 						trvSubChild.ForeColor = clrObjectNotInB;						
@@ -1196,7 +1196,7 @@ namespace Whiz
 					{
 						if ((FindColumnByName(oTable1.Columns, col.Name) == null))
 						{
-							TreeNode trvSubChild = trvChild.Nodes.Add(GetColProperties(col));
+							TreeNode trvSubChild = trvColumns.Nodes.Add(GetColProperties(col));
 							trvSubChild.ForeColor = clrObjectNotInA;
 						}
 							
@@ -1204,7 +1204,7 @@ namespace Whiz
 				}
 				foreach(SQLDMO.Index ind1 in oTable1.Indexes)
 				{
-					TreeNode trvSubChild = trvChild2.Nodes.Add(ind1.Name);
+					TreeNode trvSubChild = trvIndexes.Nodes.Add(ind1.Name);
 					if (oTable2 == null)
 					{
 						trvSubChild.ForeColor = clrObjectNotInB;
@@ -1227,7 +1227,7 @@ namespace Whiz
 					{
 						if ((FindIndexByName(oTable1.Indexes, ind.Name) == null))
 						{
-							TreeNode trvSubChild = trvChild2.Nodes.Add(ind.Name);
+							TreeNode trvSubChild = trvIndexes.Nodes.Add(ind.Name);
 							trvSubChild.ForeColor = clrObjectNotInA;
 						}
 							
@@ -1236,7 +1236,7 @@ namespace Whiz
 
 				foreach(SQLDMO.Trigger tri1 in oTable1.Triggers)
 				{
-					TreeNode trvSubChild = trvChild3.Nodes.Add(tri1.Name);
+					TreeNode trvSubChild = trvTriggers.Nodes.Add(tri1.Name);
 					if (oTable2 == null)
 					{
 						trvSubChild.ForeColor = clrObjectNotInB;
@@ -1259,7 +1259,7 @@ namespace Whiz
 					{
 						if ((FindTriggerByName(oTable1.Triggers, tri.Name) == null))
 						{
-							TreeNode trvSubChild = trvChild3.Nodes.Add(tri.Name);
+							TreeNode trvSubChild = trvTriggers.Nodes.Add(tri.Name);
 							trvSubChild.ForeColor = clrObjectNotInA;
 						}
 							
@@ -1281,25 +1281,25 @@ namespace Whiz
 					
 					TreeNode trvTbl = trvTables.Nodes.Add(oTable2.Name);
 					trvTbl.ForeColor = clrObjectNotInA;
-					TreeNode trvChild = trvTbl.Nodes.Add("Columns");
-					TreeNode trvChild2 = trvTbl.Nodes.Add("Indexes");
-					TreeNode trvChild3 = trvTbl.Nodes.Add("Triggers");
+					TreeNode trvColumns = trvTbl.Nodes.Add("Columns");
+					TreeNode trvIndexes = trvTbl.Nodes.Add("Indexes");
+					TreeNode trvTriggers = trvTbl.Nodes.Add("Triggers");
 					// For a table found only in B, the group nodes are coloured too. Every node in
 					// the subtree is then non-default and survives the "show changes only" filter.
-					trvChild.ForeColor = trvChild2.ForeColor = trvChild3.ForeColor = clrObjectNotInA;
+					trvColumns.ForeColor = trvIndexes.ForeColor = trvTriggers.ForeColor = clrObjectNotInA;
 					foreach(SQLDMO.Column col in oTable2.Columns)
 					{
-						TreeNode trvSubChild = trvChild.Nodes.Add(GetColProperties(col));
+						TreeNode trvSubChild = trvColumns.Nodes.Add(GetColProperties(col));
 						trvSubChild.ForeColor = clrObjectNotInA;
 					}
-					foreach(SQLDMO.Index ind1 in oTable2.Indexes)
+					foreach(SQLDMO.Index ind in oTable2.Indexes)
 					{
-						TreeNode trvSubChild = trvChild2.Nodes.Add(ind1.Name);
+						TreeNode trvSubChild = trvIndexes.Nodes.Add(ind.Name);
 						trvSubChild.ForeColor = clrObjectNotInA;
 					}
-					foreach(SQLDMO.Trigger tri1 in oTable2.Triggers)
+					foreach(SQLDMO.Trigger tri in oTable2.Triggers)
 					{
-						TreeNode trvSubChild = trvChild3.Nodes.Add(tri1.Name);
+						TreeNode trvSubChild = trvTriggers.Nodes.Add(tri.Name);
 						trvSubChild.ForeColor = clrObjectNotInA;
 					}
 				}
