@@ -110,8 +110,8 @@ namespace Whiz
 			oSQLServer1 = new SQLDMO.SQLServerClass();
 			oSQLServer2 = new SQLDMO.SQLServerClass();
 
-			strDatabase1 = new String("".ToCharArray());
-			strDatabase2 = new String("".ToCharArray());
+			strDatabase1 = "";
+			strDatabase2 = "";
 
 			clrObjectDiffers = Color.DodgerBlue;
 			clrObjectNotInA = Color.Red;
@@ -1832,10 +1832,10 @@ namespace Whiz
 			string[] arrFullPath = strFullPath.Split(new char[] {'\\'});
 			if (arrFullPath.Length > 1)
 			{
-				string	strObjName = arrFullPath.GetValue(1).ToString();
+				string	strObjName = arrFullPath[1];
 				if (strObjName.Trim() == "")
 					return "";
-				if (arrFullPath.GetValue(0).ToString() == FirstLevelObjectNames.Tables)
+				if (arrFullPath[0] == FirstLevelObjectNames.Tables)
 				{
 					SQLDMO.Table oTable;
 					if (IsObjectOfA)
@@ -1844,7 +1844,7 @@ namespace Whiz
 						oTable = this.FindTableByName(oDatabase2.Tables, strObjName);
 					return GetCreateScript(oTable);
 				}
-				else if (arrFullPath.GetValue(0).ToString() == FirstLevelObjectNames.StoredProcedures)
+				else if (arrFullPath[0] == FirstLevelObjectNames.StoredProcedures)
 				{
 					SQLDMO.StoredProcedure oSP;
 					if (IsObjectOfA)
@@ -1853,7 +1853,7 @@ namespace Whiz
 						oSP = this.FindSPByName(oDatabase2.StoredProcedures, strObjName);
 					return GetCreateScript(oSP);
 				}
-				else if (arrFullPath.GetValue(0).ToString() == FirstLevelObjectNames.Views)
+				else if (arrFullPath[0] == FirstLevelObjectNames.Views)
 				{
 					SQLDMO.View oView;
 					if (IsObjectOfA)
@@ -1918,8 +1918,8 @@ namespace Whiz
 			string[] arrFullPath = strFullPath.Split(new char[] {'\\'});
 			if (arrFullPath.Length > 1)
 			{
-				string	strObjName = arrFullPath.GetValue(1).ToString().Trim();
-				string	strObjType = arrFullPath.GetValue(0).ToString().Trim();
+				string	strObjName = arrFullPath[1].Trim();
+				string	strObjType = arrFullPath[0].Trim();
 				if (strObjName == "")
 					return "";
 				if (strObjType == FirstLevelObjectNames.Tables)
@@ -1939,8 +1939,8 @@ namespace Whiz
 			string[] arrFullPath = strFullPath.Split(new char[] {'\\'});
 			if (arrFullPath.Length > 1)
 			{
-				if (arrFullPath.GetValue(0).ToString() == strObjectType)
-					return arrFullPath.GetValue(1).ToString().Trim();
+				if (arrFullPath[0] == strObjectType)
+					return arrFullPath[1].Trim();
 			}			
 			return "";
 		}
