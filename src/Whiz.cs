@@ -1632,7 +1632,6 @@ namespace Whiz
 			string sqlDrop = "";
 
 			bool IsFirstAdd = true;
-			bool IsFirstAlter = true;
 			bool IsFirstDrop = true;
 
 			// A null source table means the object exists only on the target side, so the else
@@ -1661,10 +1660,7 @@ namespace Whiz
 					}
 					else if (!IsEqual(col1, col2))
 					{
-						if (!IsFirstAlter)
-							sqlAlter += "ALTER TABLE " + oTable1.Name + "\r\n\tALTER COLUMN ";
-						IsFirstAlter = false;
-						sqlAlter = sqlAlter + GetSQLForColDifference(col1, col2);
+						sqlAlter += "ALTER TABLE " + oTable1.Name + "\r\n\tALTER COLUMN " + GetSQLForColDifference(col1, col2);
 					}
 				}
 				if (oTable2 != null)
@@ -1686,12 +1682,11 @@ namespace Whiz
 						}
 					}
 				}
-				// Each non-empty list becomes an ALTER TABLE statement of its own; an empty list
-				// adds nothing.
+				// The ADD and DROP COLUMN lists, when not empty, each become an ALTER TABLE
+				// statement of their own, as each changed column already is; an empty list adds
+				// nothing.
 				if (sqlAdd.Trim() != "")
 					sqlAdd = "ALTER TABLE " + oTable1.Name + "\r\n\tADD " + sqlAdd;
-				if (sqlAlter.Trim() != "")
-					sqlAlter = "ALTER TABLE " + oTable1.Name + "\r\n\tALTER COLUMN " + sqlAlter;
 				if (sqlDrop.Trim() != "")
 					sqlDrop = "ALTER TABLE " + oTable1.Name + "\r\n\tDROP COLUMN " + sqlDrop + "\r\n";
 
